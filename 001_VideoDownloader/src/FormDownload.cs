@@ -646,8 +646,7 @@ namespace VideoDownloader
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            pnlSettings.Visible = false;
-            pnlMain.Visible = true;
+            bCloseSettings_Click(sender, e);
         }
 
         private void bFormat_Click(object sender, EventArgs e)
