@@ -143,6 +143,19 @@ namespace VideoDownloader.Tests
         }
 
         [Fact]
+        public void DraggingTheBackgroundRaisesNoErrorAndCloseCloses()
+        {
+            FormDownload form = Open();
+            var left = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+            Ui.Raise(Ui.Get<Panel>(form, "pnlMain"), "OnMouseDown", left);
+            Ui.Raise(Ui.Get<Label>(form, "lUrl"), "OnMouseDown", left);
+            Ui.Raise(form.FormT, "OnMouseMove", left);
+
+            Ui.Raise(Ui.Get<ZCtrls.BitmapButton>(form, "bClose"), "OnClick", EventArgs.Empty);
+            Assert.True(form.IsDisposed);
+        }
+
+        [Fact]
         public void CommandLineFillsTheUrlAndReportsBadArguments()
         {
             MethodInfo main = typeof(FormDownload).Assembly.GetType("VideoDownloader.Program")

@@ -20,12 +20,14 @@ namespace VideoDownloader.Tests
         private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
 
         public readonly List<string> Messages = new List<string>();
+        private readonly List<Exception> errors = new List<Exception>();
         /// <summary>Called on each tick with every open form that is not a message box.</summary>
         public Action<Form> OnForm = form => { };
 
         public Ui()
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            Application.ThreadException += OnThreadException;
             timer.Tick += (sender, e) =>
             {
                 foreach (Form form in new List<Form>(Application.OpenForms.Cast<Form>()))
@@ -59,11 +61,18 @@ namespace VideoDownloader.Tests
             control.GetType().GetMethod(method, All, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
         }
 
-        public static void Pump(Func<bool> until, int seconds = 60)
+        private void OnThreadException(object sender, ThreadExceptionEventArgs e)
+        {
+            errors.Add(e.Exception);
+        }
+
+        /// <summary>Runs the message loop until the condition holds; an exception in a handler fails.</summary>
+        public void Pump(Func<bool> until, int seconds = 60)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!until())
             {
+                Assert.Empty(errors);
                 Assert.True(DateTime.Now < end, "timed out");
                 Application.DoEvents();
                 Thread.Sleep(10);
@@ -73,6 +82,7 @@ namespace VideoDownloader.Tests
         public void Dispose()
         {
             timer.Dispose();
+            Application.ThreadException -= OnThreadException;
             foreach (Form form in new List<Form>(Application.OpenForms.Cast<Form>()))
                 form.Dispose();
         }
