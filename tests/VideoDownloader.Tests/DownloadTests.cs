@@ -1,6 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -24,8 +27,7 @@ namespace VideoDownloader.Tests
             Directory.Delete(output, true);
         }
 
-        /// <summary>Types the video's URL in a new main window and presses Convert.</summary>
-        private FormDownload Convert(string id, bool convert = false, int preset = 0)
+        private FormDownload Open(bool convert, int preset)
         {
             FormDownload.firstRun = false;
             FormDownload.openDir = true;
@@ -33,9 +35,27 @@ namespace VideoDownloader.Tests
             var form = new FormDownload(new CmdArgs(false, "", true, convert, preset));
             form.Show();
             form.tbPath.Text = output;
+            return form;
+        }
+
+        /// <summary>Types the video's URL in a new main window and presses Convert.</summary>
+        private FormDownload Convert(string id, bool convert = false, int preset = 0)
+        {
+            FormDownload form = Open(convert, preset);
             Ui.Get<TextBox>(form, "tbLink").Text = VideoSite.Url(id);
             Ui.Raise(Ui.Get<Button>(form, "bConvert"), "OnClick", EventArgs.Empty);
             return form;
+        }
+
+        private static DataReceivedEventArgs Line(string data)
+        {
+            return (DataReceivedEventArgs)Activator.CreateInstance(typeof(DataReceivedEventArgs),
+                BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { data }, null);
+        }
+
+        private static string TmpFolder()
+        {
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "converterTMP");
         }
 
         [Fact]
@@ -77,6 +97,75 @@ namespace VideoDownloader.Tests
             downloader.Start((HttpWebRequest)WebRequest.Create(VideoSite.Url("clip")), Path.Combine(output, "page"));
             ui.Pump(() => error != null);
             Assert.Equal("Download Error", error);
+        }
+
+        [Fact]
+        public void ConvertsTheDownloadedVideoToThePreset()
+        {
+            site = new VideoSite();
+            site.AddClip("clip");
+            FormDownload form = Convert("clip", true, 4);
+
+            string result = Path.Combine(output, "clip.flv_.mp4");
+            ui.Pump(() => Ui.Get<Panel>(form, "pnlMain").Visible && File.Exists(result), 120);
+            var ffprobe = Process.Start(new ProcessStartInfo("ffprobe",
+                "-v error -show_entries stream=codec_name,width,height,sample_rate -of csv=p=0 \"" + result + "\"")
+                { UseShellExecute = false, RedirectStandardOutput = true });
+            Assert.Equal("h264,480,320\naac,48000\n", ffprobe.StandardOutput.ReadToEnd());
+            Assert.False(File.Exists(Path.Combine(TmpFolder(), form.TmpName ?? "none")));
+        }
+
+        [Fact]
+        public void PresetsAreFoundByTheirNames()
+        {
+            site = new VideoSite();
+            FormDownload form = Open(true, 0);
+            var presets = Ui.Get<ListBox>(form, "lbFormat").Items;
+
+            Assert.Equal(0, FormDownload.GetIndexOfExtension((string)presets[0]));
+            Assert.Equal(1, FormDownload.GetIndexOfExtension((string)presets[1]));
+            Assert.Equal(12, FormDownload.GetIndexOfExtension("MPEG Layer-3 (MP3)"));
+            Assert.Equal(-1, FormDownload.GetIndexOfExtension("Nokia 3310"));
+            Assert.Equal(".mp4", form.GetExtension((string)presets[11]));
+            Assert.Equal(".mp3", form.GetExtension("MPEG Layer-3 (MP3)"));
+            Assert.Null(form.GetExtension("Nokia 3310"));
+        }
+
+        [Fact]
+        public void ConverterOutputMovesTheBarAndAFailureKeepsTheSource()
+        {
+            site = new VideoSite();
+            FormDownload form = Open(true, 4);
+            form.sortOutputHandler(null, Line("  Duration: 00:00:02.00, start: 0.000000, bitrate: 299 kb/s"));
+            form.sortOutputHandler(null, Line("frame=   20 fps=0.0 q=28.0 size=     100kB time=1.50 bitrate= 500.0kbits/s"));
+            var bar = Ui.Get<PBar>(form, "prbDownload");
+            ui.Pump(() => bar.Value == 75);
+            Assert.Equal("75%", Ui.Get<Label>(form, "lDownConv").Text);
+
+            string source = Path.Combine(output, "clip.flv");
+            File.Copy(site.AddClip("clip"), source);
+            form.fileName = "clip.flv";
+            form.ConvertVideo(source, output, "clip", Ui.Get<TextBox>(form, "tbFormat").Text);
+            Assert.False(File.Exists(source));
+            form.sortOutputHandler(null, Line("Conversion failed!"));
+            ui.Pump(() => form.MediaFileLength == 0 && File.Exists(source), 120);
+            Assert.False(File.Exists(Path.Combine(output, "clip.flv_.mp4")));
+        }
+
+        [Fact]
+        public void CancelEndsTheConverterAndRemovesItsFiles()
+        {
+            site = new VideoSite();
+            site.AddClip("clip", 20);
+            FormDownload form = Convert("clip", true, 0);
+            ui.Pump(() => Ui.Get<Label>(form, "lConversion").Visible, 120);
+
+            Ui.Raise(Ui.Get<Button>(form, "cancel"), "OnClick", EventArgs.Empty);
+            string tmp = Path.Combine(TmpFolder(), form.TmpName);
+            ui.Pump(() => Ui.Get<Panel>(form, "pnlMain").Visible && !File.Exists(tmp) && !File.Exists(tmp + "_.mp4"));
+            Thread.Sleep(500);
+            Assert.False(File.Exists(tmp + "_.mp4"));
+            Assert.Empty(Directory.GetFiles(output));
         }
     }
 }

@@ -44,12 +44,12 @@ namespace VideoDownloader.Tests
             return "http://www.youtube.com/watch?v=" + id;
         }
 
-        /// <summary>A two second clip with picture and sound, made with ffmpeg.</summary>
-        public string AddClip(string id)
+        /// <summary>A clip with picture and sound, made with ffmpeg.</summary>
+        public string AddClip(string id, int seconds = 2)
         {
             string path = Path.Combine(Folder, id + ".flv");
             Process ffmpeg = Process.Start(new ProcessStartInfo("ffmpeg",
-                "-v error -y -f lavfi -i testsrc=duration=2:size=320x240:rate=15 -f lavfi -i sine=duration=2 -c:v flv -c:a libmp3lame -ar 44100 \"" + path + "\"")
+                string.Format("-v error -y -f lavfi -i testsrc=duration={0}:size=320x240:rate=15 -f lavfi -i sine=duration={0} -c:v flv -c:a libmp3lame -ar 44100 \"{1}\"", seconds, path))
                 { UseShellExecute = false });
             ffmpeg.WaitForExit();
             return path;
