@@ -1,12 +1,12 @@
 #!/usr/bin/env bash
 # Builds the program and starts it under Mono; where there is no display, on Xvfb with openbox.
-# The stand-in video site (stubs/video_site.py) serves stubs/videos on port 8765, reached through
-# http_proxy; it is started when nothing answers there yet.
+# The stand-in video site and update server (stubs/video_site.py) serves stubs/videos and
+# stubs/updates on port 8765, reached through http_proxy; it is started when nothing answers there yet.
 set -e
 cd "$(dirname "$0")"
-mkdir -p stubs/videos
+mkdir -p stubs/videos stubs/updates
 if ! python3 -c 'import socket; socket.create_connection(("127.0.0.1", 8765), 1)' 2>/dev/null; then
-  python3 stubs/video_site.py --port 8765 --videos stubs/videos ${VIDEO_RATE:+--rate $VIDEO_RATE} >/dev/null 2>&1 &
+  python3 stubs/video_site.py --port 8765 --videos stubs/videos --updates stubs/updates ${VIDEO_RATE:+--rate $VIDEO_RATE} >/dev/null 2>&1 &
   sleep 1
 fi
 export http_proxy=http://127.0.0.1:8765

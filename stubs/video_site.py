@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-"""Stand-in for the video site (and, with --updates, for the parser's update server).
+"""Stand-in for the video site and for the parser's update server.
 
 Not the real site: a small server for this machine, reached through http_proxy, so the program's
 own addresses stay as they are. Every answer is computed from the folders it is given:
@@ -8,6 +8,8 @@ own addresses stay as they are. Every answer is computed from the folders it is 
   An ID with no file gets a page with no links.
 - GET .../videoplayback?file=NAME: the bytes of that file, with its Content-Type and Content-Length
   (with --rate, at most that many bytes a second).
+- GET .../info.php: the version in the update folder's file `version`, and on the next line the
+  address at which .../ParseVideoUrl.dll serves the update folder's ParseVideoUrl.dll.
 """
 import argparse
 import os
@@ -35,6 +37,8 @@ class Handler(BaseHTTPRequestHandler):
             self.wfile.write(self.send(200, "text/html; charset=utf-8", self.watch_page(query.get("v", [""])[0])))
         elif name == "videoplayback":
             self.video(os.path.basename(query.get("file", [""])[0]))
+        elif name in ("info.php", "ParseVideoUrl.dll") and self.server.updates:
+            self.update(name, url)
         else:
             self.send_error(404)
 
@@ -73,15 +77,30 @@ class Handler(BaseHTTPRequestHandler):
             if self.server.rate:
                 time.sleep(1)
 
+    def update(self, name, url):
+        folder = self.server.updates
+        if not all(os.path.isfile(os.path.join(folder, f)) for f in ("version", "ParseVideoUrl.dll")):
+            return self.send_error(404)
+        if name == "info.php":
+            with open(os.path.join(folder, "version"), encoding="utf-8") as f:
+                version = f.read().strip()
+            host = url.netloc or self.headers.get("Host", "")
+            link = "http://%s%s" % (host, url.path.rsplit("/", 1)[0] + "/ParseVideoUrl.dll")
+            self.wfile.write(self.send(200, "text/html", ("%s\n%s\n" % (version, link)).encode("utf-8")))
+        else:
+            with open(os.path.join(folder, name), "rb") as f:
+                self.wfile.write(self.send(200, "application/octet-stream", f.read()))
+
 
 def main():
     parser = argparse.ArgumentParser(description=__doc__.splitlines()[0])
     parser.add_argument("--port", type=int, default=8765)
     parser.add_argument("--videos", required=True, help="folder of the video files")
+    parser.add_argument("--updates", help="folder of the update: ParseVideoUrl.dll and its version")
     parser.add_argument("--rate", type=int, default=0, help="bytes a second for video files; 0: no limit")
     args = parser.parse_args()
     server = ThreadingHTTPServer(("127.0.0.1", args.port), Handler)
-    server.videos, server.rate = args.videos, args.rate
+    server.videos, server.updates, server.rate = args.videos, args.updates, args.rate
     server.serve_forever()
 
 

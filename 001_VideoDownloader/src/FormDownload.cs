@@ -190,9 +190,13 @@ namespace VideoDownloader
                 var main = AssemblyVersion.Split('.');
                 var server = verId.Split('.');
                 bool need = false;
+                // The first part that differs decides, so 2.0 is not older than 1.5.
                 for (int i = 0; i < main.Length; i++)
-                    if (int.Parse(main[i]) < int.Parse(server[i]))
-                        need = true;
+                    if (int.Parse(main[i]) != int.Parse(server[i]))
+                    {
+                        need = int.Parse(main[i]) < int.Parse(server[i]);
+                        break;
+                    }
                 if (need) 
                     DownloadNewDLL(urlForDownloadingDll, verId);
             }
@@ -726,9 +730,12 @@ namespace VideoDownloader
             if (e.Status == 1)
             {
                 MessageBox.Show("Connection error");
+                pnlProgress.Visible = false;
+                pnlMain.Visible = true;
             }
             else if (e.Status == 2)
             {
+                attempt++;
                 if (attempt > 1)
                 {
                     attempt = 0;

@@ -15,14 +15,16 @@ namespace VideoDownloader.Tests
     {
         public static readonly string Stubs = FindStubs();
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "site-" + Guid.NewGuid());
+        /// <summary>The update server's folder: ParseVideoUrl.dll and version.</summary>
+        public readonly string Updates;
         private readonly Process server;
 
         public VideoSite(int rate = 0)
         {
-            Directory.CreateDirectory(Folder);
+            Updates = Directory.CreateDirectory(Path.Combine(Folder, "updates")).FullName;
             int port = FreePort();
             server = Process.Start(new ProcessStartInfo("python3",
-                string.Format("\"{0}\" --port {1} --videos \"{2}\" --rate {3}", Path.Combine(Stubs, "video_site.py"), port, Folder, rate))
+                string.Format("\"{0}\" --port {1} --videos \"{2}\" --updates \"{3}\" --rate {4}", Path.Combine(Stubs, "video_site.py"), port, Folder, Updates, rate))
                 { UseShellExecute = false });
             for (int i = 0; i < 100; i++)
             {
