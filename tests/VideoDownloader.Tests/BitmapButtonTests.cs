@@ -20,11 +20,10 @@ namespace VideoDownloader.Tests
                 }
             }
 
-            public void Enter() { OnMouseEnter(EventArgs.Empty); }
-            public void Leave() { OnMouseLeave(EventArgs.Empty); }
-            public void Down() { OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)); }
-            public void Up(int x) { OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, 5, 0)); }
-            public void Focus(bool on) { if (on) OnGotFocus(EventArgs.Empty); else OnLostFocus(EventArgs.Empty); }
+            public void MouseIn() { OnMouseEnter(EventArgs.Empty); }
+            public void Press() { OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)); }
+            public void Release(int x) { OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, 5, 0)); }
+            public void Focusing(bool on) { if (on) OnGotFocus(EventArgs.Empty); else OnLostFocus(EventArgs.Empty); }
         }
 
         private static Bitmap Filled(Color color)
@@ -48,23 +47,23 @@ namespace VideoDownloader.Tests
                 ImageInactive = Filled(Color.Black)
             };
             Assert.Equal(Color.Red.ToArgb(), button.Painted().ToArgb());
-            button.Enter();
+            button.MouseIn();
             Assert.Equal(Color.Lime.ToArgb(), button.Painted().ToArgb());
-            button.Down();
+            button.Press();
             Assert.Equal(Color.Blue.ToArgb(), button.Painted().ToArgb());
-            button.Up(100);
+            button.Release(100);
             Assert.Equal(Color.Red.ToArgb(), button.Painted().ToArgb());
-            button.Focus(true);
+            button.Focusing(true);
             Assert.Equal(Color.Yellow.ToArgb(), button.Painted().ToArgb());
-            button.Focus(false);
+            button.Focusing(false);
             button.Enabled = false;
             Assert.Equal(Color.Black.ToArgb(), button.Painted().ToArgb());
-            button.Enter();
+            button.MouseIn();
             Assert.Equal(Color.Black.ToArgb(), button.Painted().ToArgb());
 
             button.Enabled = true;
             button.ImageMouseOver = null;
-            button.Enter();
+            button.MouseIn();
             Assert.Equal(Color.Red.ToArgb(), button.Painted().ToArgb());
         }
     }
