@@ -9,7 +9,6 @@ if ! python3 -c 'import socket; socket.create_connection(("127.0.0.1", 8765), 1)
   python3 stubs/video_site.py --port 8765 --videos stubs/videos --updates stubs/updates ${VIDEO_RATE:+--rate $VIDEO_RATE} >/dev/null 2>&1 &
   sleep 1
 fi
-export http_proxy=http://127.0.0.1:8765
 # The stand-in explorer.exe of stubs/ opens the output folder.
 export WINDIR="$PWD/stubs"
 dotnet build 001_VideoDownloader/VideoDownloader.csproj -nologo -v q
@@ -20,4 +19,4 @@ if [ -z "$DISPLAY" ]; then
   openbox >/dev/null 2>&1 &
 fi
 cd 001_VideoDownloader/bin/Debug/net48
-MONO_IOMAP=all exec mono VideoDownloader.exe "$@"
+MONO_IOMAP=all http_proxy=http://127.0.0.1:8765 exec mono VideoDownloader.exe "$@"
