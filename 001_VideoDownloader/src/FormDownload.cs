@@ -210,8 +210,8 @@ namespace VideoDownloader
                 var myReq = (HttpWebRequest)WebRequest.Create(url);
                 var httpresponse = (HttpWebResponse)myReq.GetResponse();
                 using (Stream stream = httpresponse.GetResponseStream())
+                using (var fs = new FileStream(TmpDllName, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Read))
                 {
-                    var fs = new FileStream(TmpDllName, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Read);
                     byte [] file = new byte[BufferLength];
                     int rb=0;
                     while((rb = stream.Read(file, 0, file.Length)) > 0)
@@ -231,6 +231,7 @@ namespace VideoDownloader
                 AppDomainSetup setup = new AppDomainSetup();
                 setup.ApplicationBase = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                 var pApp = AppDomain.CreateDomain("YaCsi", null, setup);
+                pApp.SetData("app", app);
                 pApp.DoCallBack(LoaderCallback);
                 AppDomain.Unload(pApp);
             }
@@ -277,9 +278,10 @@ namespace VideoDownloader
             }
         }
 
+        // Runs in the new domain, where the static app is not set: the old domain comes through SetData.
         private static void LoaderCallback()
         {
-            AppDomain.Unload(app);
+            AppDomain.Unload((AppDomain)AppDomain.CurrentDomain.GetData("app"));
         }
         
         public void start(object sender, VideoDirectLinkGetterEventArgs e)
@@ -392,6 +394,7 @@ namespace VideoDownloader
             format = GetExtension(convertTo);
             ErrorLine = null;
             TmpName = null;
+            convertedName = fileName;
 
             if (index < 0)
                 return;
@@ -452,6 +455,7 @@ namespace VideoDownloader
         }
 
         private string format;
+        private string convertedName;
         private Downloader d;
 
         public void sortOutputHandler(object sendingProcess, DataReceivedEventArgs outLine)
@@ -535,10 +539,10 @@ namespace VideoDownloader
                     {
                         if (File.Exists(tmpName + "\\" + TmpName + "_" + extension))
                         {
-                            if (File.Exists(tbPath.Text + "\\" + fileName + "_" + extension))
-                                File.Delete(tbPath.Text + "\\" + fileName + "_" + extension);
+                            if (File.Exists(tbPath.Text + "\\" + convertedName + extension))
+                                File.Delete(tbPath.Text + "\\" + convertedName + extension);
                             var sourceFilename = tmpName + "\\" + TmpName + "_" + extension;
-                            File.Move(sourceFilename, tbPath.Text + "\\" + fileName + "_" + extension);
+                            File.Move(sourceFilename, tbPath.Text + "\\" + convertedName + extension);
                         }
                         if (File.Exists(tmpName + "\\" + TmpName))
                             File.Delete(tmpName + "\\" + TmpName);
@@ -663,7 +667,8 @@ namespace VideoDownloader
         {
             e.DrawBackground();
             e.DrawFocusRectangle();
-            e.Graphics.DrawString((string)lbFormat.Items[e.Index], e.Font, new SolidBrush(e.ForeColor), e.Bounds);
+            using (var brush = new SolidBrush(e.ForeColor))
+                e.Graphics.DrawString((string)lbFormat.Items[e.Index], e.Font, brush, e.Bounds);
         }
 
         private void listBox_MeasureItem(object sender, MeasureItemEventArgs e)

@@ -106,7 +106,7 @@ namespace VideoDownloader.Tests
             site.AddClip("clip");
             FormDownload form = Convert("clip", true, 4);
 
-            string result = Path.Combine(output, "clip.flv_.mp4");
+            string result = Path.Combine(output, "clip.mp4");
             ui.Pump(() => Ui.Get<Panel>(form, "pnlMain").Visible && File.Exists(result), 120);
             var ffprobe = Process.Start(new ProcessStartInfo("ffprobe",
                 "-v error -show_entries stream=codec_name,width,height,sample_rate -of csv=p=0 \"" + result + "\"")
@@ -149,7 +149,7 @@ namespace VideoDownloader.Tests
             Assert.False(File.Exists(source));
             form.sortOutputHandler(null, Line("Conversion failed!"));
             ui.Pump(() => form.MediaFileLength == 0 && File.Exists(source), 120);
-            Assert.False(File.Exists(Path.Combine(output, "clip.flv_.mp4")));
+            Assert.False(File.Exists(Path.Combine(output, "clip.mp4")));
         }
 
         [Fact]
