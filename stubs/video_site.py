@@ -4,26 +4,32 @@
 Not the real site: a small server for this machine, reached through http_proxy, so the program's
 own addresses stay as they are. Every answer is computed from the folders it is given:
 - GET .../watch?v=ID: the watch page of ID, with a <meta name="title"> (the text of ID.title in the
-  video folder, else ID) and a url_encoded_fmt_stream_map with one entry per video file ID.<ext>.
+  video folder, else ID) and a url_encoded_fmt_stream_map with one entry per video file ID.<ext>,
+  whose quality goes with its format as on the site (flv and 3gp small, mp4 and webm medium).
   An ID with no file gets a page with no links.
 - GET .../videoplayback?file=NAME: the bytes of that file, with its Content-Type and Content-Length
-  (with --rate, at most that many bytes a second).
+  (with --rate, at most that many bytes a second); with a header `Range: bytes=N-` inside the
+  file, the bytes from N on, as 206 Partial Content.
 - GET .../info.php: the version in the update folder's file `version`, and on the next line the
   address at which .../ParseVideoUrl.dll serves the update folder's ParseVideoUrl.dll.
 """
 import argparse
 import os
+import re
 import time
 import urllib.parse
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 
 TYPES = {".flv": "video/x-flv", ".mp4": "video/mp4", ".webm": "video/webm", ".3gp": "video/3gpp"}
 ITAGS = {".flv": 5, ".mp4": 18, ".webm": 43, ".3gp": 17}
+QUALITIES = {".flv": "small", ".mp4": "medium", ".webm": "medium", ".3gp": "small"}
 
 
 class Handler(BaseHTTPRequestHandler):
-    def send(self, status, content_type, body):
+    def send(self, status, content_type, body, *headers):
         self.send_response(status)
+        for header in headers:
+            self.send_header(*header)
         self.send_header("Content-Type", content_type)
         self.send_header("Content-Length", str(len(body)))
         self.end_headers()
@@ -56,7 +62,7 @@ class Handler(BaseHTTPRequestHandler):
             ext = os.path.splitext(f)[1]
             link = "http://%s/videoplayback?file=%s" % (host, urllib.parse.quote(f))
             entries.append(urllib.parse.urlencode(
-                {"itag": ITAGS[ext], "url": link, "type": TYPES[ext], "quality": "medium"}).replace("&", "\\u0026"))
+                {"itag": ITAGS[ext], "url": link, "type": TYPES[ext], "quality": QUALITIES[ext]}).replace("&", "\\u0026"))
         escaped = title.replace("&", "&amp;").replace('"', "&quot;").replace("<", "&lt;")
         page = ('<html><head><meta name="title" content="%s"></head><body><script>'
                 'var config = {"args": {"url_encoded_fmt_stream_map": "%s"}};</script></body></html>'
@@ -70,7 +76,12 @@ class Handler(BaseHTTPRequestHandler):
             return self.send_error(404)
         with open(path, "rb") as f:
             data = f.read()
-        self.send(200, TYPES[ext], data)
+        start = re.fullmatch(r"bytes=(\d+)-", self.headers.get("Range", ""))
+        if start and int(start.group(1)) < len(data):
+            size, data = len(data), data[int(start.group(1)):]
+            self.send(206, TYPES[ext], data, ("Content-Range", "bytes %s-%d/%d" % (start.group(1), size - 1, size)))
+        else:
+            self.send(200, TYPES[ext], data)
         chunk = self.server.rate or len(data) or 1
         for i in range(0, len(data), chunk):
             self.wfile.write(data[i:i + chunk])

@@ -288,6 +288,10 @@ namespace VideoDownloader
 		{
 			//Just start when it's not downloading
 			if (state == DownloaderState.stopped || state == DownloaderState.completed) {
+				// A stopped run ends after its next buffer. It is awaited here, so that it still
+				// sees its stop flag and path, and the worker is free for the new run.
+				while (bgwr.IsBusy)
+					Application.DoEvents();
 				// Clears the pause and stop flags left over from a previous run before the new
 				// request and path are stored.
 				Reset();
@@ -420,21 +424,26 @@ namespace VideoDownloader
 				}
 				//Init webResponse
 				this.webResponse = (HttpWebResponse)webRequest.GetResponse();
-				// This raises ErrorOccured, but execution still continues to the size check below.
+				// An answer that is not video raises ErrorOccured and ends the run.
 				if (!webResponse.ContentType.Contains("video")) {
 					bgwr.ReportProgress(-1, new DownloaderEventArgs(fileSize, fileSize, DownloadSpeed, DownloaderState.stopped,
 					"Download Error"));
+					return;
 				}
-				// ContentLength is -1 when the server sends no length. The write loop is then
-				// skipped and completion is reported straight away.
+				// Only a partial answer (a request with a range) continues the file on disk; a
+				// whole answer writes it anew.
+				if (webResponse.StatusCode != HttpStatusCode.PartialContent)
+					position = 0;
+				// ContentLength is -1 when the server sends no length. The stream is then read
+				// to its end.
 				fileSize = this.webResponse.ContentLength; //TotalBytesToReceive
-				if ((fileSize > 0L)) {
+				if ((fileSize != 0L)) {
 					this.strResponse = webResponse.GetResponseStream();
 					//Init localFile
 					if (position == 0)
 						this.strLocal = new FileStream(this.fileName, FileMode.Create, FileAccess.Write, FileShare.Read);
 					else
-						this.strLocal = new FileStream(this.fileName, FileMode.Create, FileAccess.Write, FileShare.Read);
+						this.strLocal = new FileStream(this.fileName, FileMode.Append, FileAccess.Write, FileShare.Read);
 
 					//Let's start writing the file
 					bgwr.ReportProgress(Convert.ToInt32(strLocal.Length * 100 / fileSize + position),
@@ -449,18 +458,18 @@ namespace VideoDownloader
 						this.strLocal.Write(downBuffer, 0, byteSize);
 
 						bytesWritten = strLocal.Length;
-						// UpdateByWorker ignores the percentage argument; the bar shows
-						// DownloaderEventArgs.Percent instead.
-						bgwr.ReportProgress(Convert.ToInt32((bytesWritten * 100 / fileSize + position)),
-							new DownloaderEventArgs(bytesWritten, fileSize + position, DownloadSpeed,
-								DownloaderState.downloading, "Downloading"));
+						// The bar shows DownloaderEventArgs.Percent, which stays 0 while the size is
+						// unknown.
+						var progress = new DownloaderEventArgs(bytesWritten, fileSize + position, DownloadSpeed,
+								DownloaderState.downloading, "Downloading");
+						bgwr.ReportProgress(progress.Percent, progress);
 
 						//Teoretically if the download is paused or stopped,
 						//do your stuff when this happens
 						if ((goPause)) {
-							bgwr.ReportProgress(Convert.ToInt32(bytesWritten * 100 / fileSize + position),
-								new DownloaderEventArgs(bytesWritten, fileSize + position, DownloadSpeed, DownloaderState.paused,
-									"Paused"));
+							progress = new DownloaderEventArgs(bytesWritten, fileSize + position, DownloadSpeed, DownloaderState.paused,
+									"Paused");
+							bgwr.ReportProgress(progress.Percent, progress);
 
 							// Returning here still runs the finally block, which closes both
 							// streams and stops the stopwatch.
@@ -487,11 +496,17 @@ namespace VideoDownloader
 				}
 
 			} catch (Exception err) {
+				// A pause closes the streams under a read; the run then ends as paused, which
+				// PauseResume has reported already.
+				if (goPause)
+					return;
 				bgwr.ReportProgress(-1, new DownloaderEventArgs(fileSize, fileSize, DownloadSpeed, DownloaderState.stopped,
 						"Download Error"));
 				MessageBox.Show(err.Message, "Download error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			} finally {
 
+                if (webResponse != null)
+                    webResponse.Close();
                 if (strResponse != null)
                     strResponse.Close();
                 if (strLocal != null)

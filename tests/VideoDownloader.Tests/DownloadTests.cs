@@ -1,6 +1,8 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Threading;
@@ -23,7 +25,8 @@ namespace VideoDownloader.Tests
         public void Dispose()
         {
             ui.Dispose();
-            site.Dispose();
+            if (site != null)
+                site.Dispose();
             Directory.Delete(output, true);
         }
 
@@ -87,16 +90,115 @@ namespace VideoDownloader.Tests
             ui.Pump(() => Ui.Get<Panel>(form, "pnlMain").Visible && !File.Exists(partial), 10);
         }
 
+        private static HttpWebRequest Request(string file)
+        {
+            return (HttpWebRequest)WebRequest.Create("http://www.youtube.com/videoplayback?file=" + file);
+        }
+
+        private DownloaderEventArgs Download(HttpWebRequest request, string path)
+        {
+            var downloader = new Downloader();
+            DownloaderEventArgs done = null;
+            downloader.Finished += (sender, e) => done = e;
+            downloader.Start(request, path);
+            ui.Pump(() => done != null);
+            return done;
+        }
+
+        /// <summary>Starts a download from the slow site and runs until its first bytes are written.</summary>
+        private Downloader StartSlowly(string path)
+        {
+            var downloader = new Downloader();
+            DownloaderEventArgs last = null;
+            downloader.UpdateProgress += (sender, e) => last = e;
+            downloader.ErrorOccured += (sender, e) => ui.Messages.Add(e.Message);
+            downloader.Start(Request("clip.flv"), path);
+            ui.Pump(() => last != null && last.State == Downloader.DownloaderState.downloading);
+            return downloader;
+        }
+
         [Fact]
-        public void AnAnswerThatIsNotVideoRaisesErrorOccured()
+        public void AnAnswerThatIsNotVideoRaisesErrorOccuredAndWritesNothing()
         {
             site = new VideoSite();
             var downloader = new Downloader();
             string error = null;
+            bool finished = false;
             downloader.ErrorOccured += (sender, e) => error = e.Message;
+            downloader.Finished += (sender, e) => finished = true;
             downloader.Start((HttpWebRequest)WebRequest.Create(VideoSite.Url("clip")), Path.Combine(output, "page"));
-            ui.Pump(() => error != null);
+            ui.Pump(() => error != null && !Ui.Get<BackgroundWorker>(downloader, "bgwr").IsBusy);
             Assert.Equal("Download Error", error);
+            Assert.False(finished);
+            Assert.False(File.Exists(Path.Combine(output, "page")));
+        }
+
+        [Fact]
+        public void AnExistingFileIsContinuedOnlyByAPartialAnswer()
+        {
+            site = new VideoSite();
+            byte[] clip = File.ReadAllBytes(site.AddClip("clip"));
+            string path = Path.Combine(output, "clip.flv");
+            File.WriteAllBytes(path, clip.Take(1000).ToArray());
+            HttpWebRequest rest = Request("clip.flv");
+            rest.AddRange(1000);
+            Assert.Equal(clip.Length, Download(rest, path).TotalBytes);
+            Assert.Equal(clip, File.ReadAllBytes(path));
+
+            Assert.Equal(clip.Length, Download(Request("clip.flv"), path).TotalBytes);
+            Assert.Equal(clip, File.ReadAllBytes(path));
+        }
+
+        [Fact]
+        public void AnAnswerWithNoLengthIsReadToItsEnd()
+        {
+            using (var held = new HeldServer())
+            {
+                var video = new byte[100000];
+                new Random(1).NextBytes(video);
+                string path = Path.Combine(output, "clip.flv");
+                var downloader = new Downloader();
+                bool finished = false;
+                downloader.Finished += (sender, e) => finished = true;
+                downloader.Start(Request("clip.flv"), path);
+                held.Answer("HTTP/1.0 200 OK\r\nContent-Type: video/x-flv", video);
+                ui.Pump(() => finished);
+                Assert.Equal(video, File.ReadAllBytes(path));
+            }
+        }
+
+        [Fact]
+        public void APauseDuringAReadEndsTheRunAsPaused()
+        {
+            site = new VideoSite(20000);
+            site.AddClip("clip");
+            Downloader downloader = StartSlowly(Path.Combine(output, "clip.flv"));
+            DownloaderEventArgs last = null;
+            downloader.UpdateProgress += (sender, e) => last = e;
+
+            downloader.PauseResume();
+            ui.Pump(() => !Ui.Get<BackgroundWorker>(downloader, "bgwr").IsBusy);
+            Assert.Equal(Downloader.DownloaderState.paused, last.State);
+            Assert.True(downloader.IsPaused);
+            Assert.Empty(ui.Messages);
+        }
+
+        [Fact]
+        public void AStoppedDownloadEndsAndDeletesItsFileBeforeTheNextStarts()
+        {
+            site = new VideoSite(20000);
+            byte[] clip = File.ReadAllBytes(site.AddClip("clip"));
+            string first = Path.Combine(output, "first.flv"), second = Path.Combine(output, "second.flv");
+            Downloader downloader = StartSlowly(first);
+            bool finished = false;
+            downloader.Finished += (sender, e) => finished = true;
+
+            downloader.Stop();
+            downloader.Start(Request("clip.flv"), second);
+            ui.Pump(() => finished);
+            Assert.Empty(ui.Messages);
+            Assert.False(File.Exists(first));
+            Assert.Equal(clip, File.ReadAllBytes(second));
         }
 
         [Fact]
