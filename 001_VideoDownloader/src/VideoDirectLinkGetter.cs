@@ -77,6 +77,8 @@ namespace VideoDownloader
         
         private void Parse(object sender, DoWorkEventArgs e)
         {
+            // The run reports through its own worker, so that Stop, which cancels it, ends its reports.
+            var worker = (BackgroundWorker)sender;
             try
             {
                 System.Net.HttpWebRequest request = null;
@@ -85,47 +87,54 @@ namespace VideoDownloader
                 object[] vars = e.Argument as object[];
                 // Progress codes: 100 with event args carries the link, -1 with event args carries
                 // a failure, and string states are plain progress text.
-                Parser.ReportProgress(0, "Getting video data");
+                worker.ReportProgress(0, "Getting video data");
+                videoParser.Quality = vars.Length > 3 ? (VideoParser.VideoQuality?)vars[3] : null;
                 if (videoParser.GetVideoData(vars[0] as string, vars[1] as string, vars[2] as string))
                 {
-                    Parser.ReportProgress(80, "Parsing for direct url");
+                    worker.ReportProgress(80, "Parsing for direct url");
                     
                     request = videoParser.GetVideoRequest(out fileName, out status);
                     
                     if(request != null)
                     {
-                        Parser.ReportProgress(99, "Cancelling");
-                        Parser.ReportProgress(100, new VideoDirectLinkGetterEventArgs(request, fileName, videoParser.VideoTitle, videoParser.ResponseContent, status, videoParser.AvailableVideoURLs(), videoParser.collection));
-                        Parser.ReportProgress(100, "Done");
+                        worker.ReportProgress(99, "Cancelling");
+                        worker.ReportProgress(100, new VideoDirectLinkGetterEventArgs(request, fileName, videoParser.VideoTitle, videoParser.ResponseContent, status, videoParser.AvailableVideoURLs(), videoParser.collection));
+                        worker.ReportProgress(100, "Done");
                     }
                     else
                     {
                         // Called again only for the status code passed with the error. Its request
                         // is discarded.
                         videoParser.GetVideoRequest(out fileName, out status);
-                        Parser.ReportProgress(-1, new VideoDirectLinkGetterEventArgs(null, null, null, videoParser.ResponseContent, status, null, null));
+                        worker.ReportProgress(-1, new VideoDirectLinkGetterEventArgs(null, null, null, videoParser.ResponseContent, status, null, null));
                     }
                 }
                 else
                 {
                     videoParser.GetVideoRequest(out fileName, out status);
-                    Parser.ReportProgress(-1, new VideoDirectLinkGetterEventArgs(null, null, null, videoParser.ResponseContent, status, null, null));
+                    worker.ReportProgress(-1, new VideoDirectLinkGetterEventArgs(null, null, null, videoParser.ResponseContent, status, null, null));
                 }
             }
             catch (Exception ex)
             {
-                // An exception shows a message box only. No ErrorOccured event is raised.
+                // An exception shows a message box and raises ErrorOccured.
                 MessageBox.Show(ex.Message, ex.Source);
+                worker.ReportProgress(-1, new VideoDirectLinkGetterEventArgs(null, null, null, videoParser.ResponseContent, (int)VideoParser.Status.Processing, null, null));
             }
             finally
             {
                 // Cleared in finally so BeginInspectURL accepts a new run even after an exception.
-                IsActive = false;
+                // A run left behind by Stop leaves the flag to the run that replaced it.
+                if (worker == Parser)
+                    IsActive = false;
             }
         }
         
         private void WorkerProgressChanged(object sender, ProgressChangedEventArgs e)
         {   
+            // The reports of a stopped run are dropped, so no link arrives after Stop.
+            if (((BackgroundWorker)sender).CancellationPending)
+                return;
             // Event args with any percent other than 100 or -1 are ignored.
             VideoDirectLinkGetterEventArgs args = e.UserState as VideoDirectLinkGetterEventArgs;
             if (args != null)
