@@ -11,12 +11,12 @@ if ! python3 -c 'import socket; socket.create_connection(("127.0.0.1", 8765), 1)
 fi
 # The stand-in explorer.exe of stubs/ opens the output folder.
 export WINDIR="$PWD/stubs"
-dotnet build 001_VideoDownloader/VideoDownloader.csproj -nologo -v q
+dotnet build VideoDownloader/VideoDownloader.csproj -nologo -v q
 if [ -z "$DISPLAY" ]; then
   export DISPLAY=:99
   Xvfb :99 -screen 0 1024x768x24 >/dev/null 2>&1 &
   sleep 1
   openbox >/dev/null 2>&1 &
 fi
-cd 001_VideoDownloader/bin/Debug/net48
+cd VideoDownloader/bin/Debug/net48
 MONO_IOMAP=all http_proxy=http://127.0.0.1:8765 exec mono VideoDownloader.exe "$@"
