@@ -163,7 +163,7 @@ namespace VideoDownloader
             using (FileStream fs = File.OpenRead(LibraryPath))
             {
                 tmp = new byte[fs.Length];
-                int i = fs.Read(tmp, 0, (int)fs.Length);
+                fs.Read(tmp, 0, (int)fs.Length);
             }
             AppDomainSetup setup = new AppDomainSetup();
             setup.ApplicationBase = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
@@ -400,14 +400,13 @@ namespace VideoDownloader
                 return;
             try
             {
-                var guid = Guid.NewGuid();
-                TmpName = guid.ToString();
-                string tmpName = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\converterTMP";
-                var arguments = "-i \"" + tmpName + '\\' + TmpName + "\" -sameq " + CItems[index, 1] + " -copyright \"Video Downloader\" -y \"" + tmpName + '\\' + TmpName + "_" + format + "\"";
+                TmpName = Guid.NewGuid().ToString();
+                string tmpFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\converterTMP";
+                var arguments = "-i \"" + tmpFolder + '\\' + TmpName + "\" -sameq " + CItems[index, 1] + " -copyright \"Video Downloader\" -y \"" + tmpFolder + '\\' + TmpName + "_" + format + "\"";
                 var start = new ProcessStartInfo();
-                if (!Directory.Exists(tmpName))
-                    Directory.CreateDirectory(tmpName);
-                start.FileName = tmpName + "\\Downloader_Utils.exe";
+                if (!Directory.Exists(tmpFolder))
+                    Directory.CreateDirectory(tmpFolder);
+                start.FileName = tmpFolder + "\\Downloader_Utils.exe";
                 File.Copy(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Downloader_Utils.exe", start.FileName, true);
                 start.WindowStyle = ProcessWindowStyle.Hidden;
                 start.CreateNoWindow = true;
@@ -416,11 +415,10 @@ namespace VideoDownloader
                 start.RedirectStandardError = true;
 
                 //FFMPEG
-                ConversionProcess = null;
                 ConversionProcess = new Process();
                 ConversionProcess.StartInfo = start;
                 
-                ConversionProcess.OutputDataReceived += sortOutputHandlerrr;
+                ConversionProcess.OutputDataReceived += standardOutputHandler;
                 ConversionProcess.ErrorDataReceived += sortOutputHandler;
                 ConversionProcess.Exited += whenExitProcess;
                 ConversionProcess.EnableRaisingEvents = true;
@@ -428,7 +426,7 @@ namespace VideoDownloader
                 {
                     try
                     {
-                        File.Move(source, tmpName + '\\' + TmpName);
+                        File.Move(source, tmpFolder + '\\' + TmpName);
                         ConversionProcess.Start();
                         ConversionProcess.BeginErrorReadLine();
                         return;
@@ -437,7 +435,7 @@ namespace VideoDownloader
                     {
                         try 
                         {
-                            File.Move(tmpName + '\\' + TmpName, source);
+                            File.Move(tmpFolder + '\\' + TmpName, source);
                         }
                         catch (Exception)
                         {}
@@ -491,8 +489,8 @@ namespace VideoDownloader
                             var outputMMSS = System.Text.RegularExpressions.Regex.Split(outLine.Data, "time=");
                             var outputMMSS2 = System.Text.RegularExpressions.Regex.Split(outputMMSS[1], " bitrate=");
                             var mmss = outputMMSS2[0].Split('.');
-                            double twoPointsymbolSeperate = double.Parse(mmss[0]) * 100 + double.Parse(mmss[1]);
-                            var value = (int) Math.Round(twoPointsymbolSeperate*100/MediaFileLength);
+                            double outputTime = double.Parse(mmss[0]) * 100 + double.Parse(mmss[1]);
+                            var value = (int) Math.Round(outputTime*100/MediaFileLength);
                             prbDownload.Value = value;
                             lDownConv.Text = value + "%";
                             lDownload.Visible = false;
@@ -504,7 +502,7 @@ namespace VideoDownloader
             ));
         }
 
-        public void sortOutputHandlerrr(object sendingProcess, DataReceivedEventArgs outLine)
+        public void standardOutputHandler(object sendingProcess, DataReceivedEventArgs outLine)
         {
             BeginInvoke((MethodInvoker)(() =>
             {
@@ -530,22 +528,22 @@ namespace VideoDownloader
                 pnlMain.Visible = true;
                 pnlProgress.Visible = false;
                 bConvert.Enabled = true;
-                var tmpName = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\converterTMP";
+                var tmpFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\converterTMP";
                 string extension = GetExtension(tbFormat.Text);
                 if (ErrorLine == null)
                 {
                     SetConversionStatus("Completed");
                     try
                     {
-                        if (File.Exists(tmpName + "\\" + TmpName + "_" + extension))
+                        if (File.Exists(tmpFolder + "\\" + TmpName + "_" + extension))
                         {
                             if (File.Exists(tbPath.Text + "\\" + convertedName + extension))
                                 File.Delete(tbPath.Text + "\\" + convertedName + extension);
-                            var sourceFilename = tmpName + "\\" + TmpName + "_" + extension;
+                            var sourceFilename = tmpFolder + "\\" + TmpName + "_" + extension;
                             File.Move(sourceFilename, tbPath.Text + "\\" + convertedName + extension);
                         }
-                        if (File.Exists(tmpName + "\\" + TmpName))
-                            File.Delete(tmpName + "\\" + TmpName);
+                        if (File.Exists(tmpFolder + "\\" + TmpName))
+                            File.Delete(tmpFolder + "\\" + TmpName);
                         TmpName = null;
                     }
                     catch (Exception ex)
@@ -560,8 +558,8 @@ namespace VideoDownloader
                     SetConversionStatus("ErrorCompleted");
                     try
                     {
-                        if (File.Exists(tmpName + "\\" + TmpName) && !File.Exists(tbPath.Text + "\\" + fileName))
-                            File.Move(tmpName + "\\" + TmpName, tbPath.Text + "\\" + fileName);
+                        if (File.Exists(tmpFolder + "\\" + TmpName) && !File.Exists(tbPath.Text + "\\" + fileName))
+                            File.Move(tmpFolder + "\\" + TmpName, tbPath.Text + "\\" + fileName);
                     }
                     catch (Exception ex)
                     {
@@ -732,13 +730,13 @@ namespace VideoDownloader
         
         public void parsingError(object sender, VideoDirectLinkGetterEventArgs e)
         {
-            if (e.Status == 1)
+            if (e.Status == (int)VideoParser.Status.ConnectionError)
             {
                 MessageBox.Show("Connection error");
                 pnlProgress.Visible = false;
                 pnlMain.Visible = true;
             }
-            else if (e.Status == 2)
+            else if (e.Status == (int)VideoParser.Status.NoLink)
             {
                 attempt++;
                 if (attempt > 1)
@@ -798,9 +796,9 @@ namespace VideoDownloader
                         ConversionStopped = true;
                         ConversionProcess.Kill();
                         ConversionProcess.WaitForExit();
-                        string tmpName = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\converterTMP";
-                        File.Delete(tmpName + "\\" + TmpName);
-                        File.Delete(tmpName + "\\" + TmpName + "_" + format);
+                        string tmpFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\converterTMP";
+                        File.Delete(tmpFolder + "\\" + TmpName);
+                        File.Delete(tmpFolder + "\\" + TmpName + "_" + format);
                     }
                     if (lDownload.Visible)
                     {
