@@ -53,7 +53,7 @@ namespace VideoDownloader
 			InitializeComponent();
 		}
 
-        private void Form1_MouseMove(object sender, MouseEventArgs e)
+        private void FormTutor_MouseMove(object sender, MouseEventArgs e)
         {
             // The form has no border or title bar, so dragging with the left button held is how it
             // moves. This fires only while the pointer is over the form itself, not over its child
@@ -94,15 +94,13 @@ namespace VideoDownloader
             Step1Title.Visible = true;
 
             Step = 1;
-
-            Step = 1;
             this.Visible = false;
         }
 
         /// <summary>
         /// Handles the Skip button. Skipping does exactly what closing does.
         /// </summary>
-        private void bitmapButton1_Click(object sender, EventArgs e)
+        private void btnSkip_Click(object sender, EventArgs e)
         {
             bClose_Click(this, new EventArgs());
         }
@@ -552,7 +550,7 @@ namespace VideoDownloader
             this.btnSkip.TabIndex = 20;
             this.btnSkip.Text = "Skip";
             this.btnSkip.UseVisualStyleBackColor = true;
-            this.btnSkip.Click += new System.EventHandler(this.bitmapButton1_Click);
+            this.btnSkip.Click += new System.EventHandler(this.btnSkip_Click);
             this.btnSkip.MouseEnter += new EventHandler(btnSkip_MouseEnter);
             this.btnSkip.MouseLeave += new EventHandler(btnSkip_MouseLeave);
             // 
@@ -623,7 +621,7 @@ namespace VideoDownloader
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Tutorial";
-            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.Form1_MouseMove);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FormTutor_MouseMove);
             ((System.ComponentModel.ISupportInitialize)(this.Step1Picture)).EndInit();
             this.panel1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.Step2Picture)).EndInit();
