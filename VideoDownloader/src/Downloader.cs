@@ -59,7 +59,7 @@ namespace VideoDownloader
 			if (State != Downloader.DownloaderState.stopped && TotalBytes > 0) {
 				// Integer percentage, for example 512000 of 2048000 bytes gives 25. It stays 0 for
 				// a stopped report or when TotalBytes is 0, which also avoids a division by zero.
-				Percent = Convert.ToInt32((BytesRead * 100 / TotalBytes));
+				Percent = Convert.ToInt32(BytesRead * 100 / TotalBytes);
 			}
 			Speed = speed;
 		}
@@ -108,7 +108,6 @@ namespace VideoDownloader
 		private void InitBackgroundWorker()
 		{
 			isStopProcess = false;
-			this.bgwr = null;
 			// This replaces the worker created by the field initializer and attaches the handlers
 			// to the new instance only.
 			bgwr = new BackgroundWorker();
@@ -118,10 +117,10 @@ namespace VideoDownloader
 			this.bgwr.ProgressChanged += this.UpdateByWorker;
 		}
 
+		private int BufferLength = 2048;
 		/// <summary>
 		/// The backgroundworker responsible for asynchronously downloading the file.
 		/// </summary>
-		private int BufferLength = 2048;
 		private BackgroundWorker bgwr = new BackgroundWorker();
 
 		/// <summary>
@@ -129,10 +128,10 @@ namespace VideoDownloader
 		/// </summary>
 		private DownloaderState state = DownloaderState.stopped;
 
+		private long oldSpeed = 0;
 		/// <summary>
 		/// Stopwatch for downloading speed checking
 		/// </summary>
-		private long oldSpeed = 0;
 		private Stopwatch st = new Stopwatch();
 		private int dscount = 0;
 
@@ -148,7 +147,7 @@ namespace VideoDownloader
 					// The speed is recomputed only after more than one second, so ms is above 1000
 					// here. Every read counts as one full buffer, so 600 reads of 2048 bytes over
 					// 1200 ms give 1024 bytes per millisecond.
-					oldSpeed = (Int64)((BufferLength * dscount) / ms);
+					oldSpeed = BufferLength * dscount / ms;
 					dscount = 0;
 				}
 				// Between recalculations the last computed speed is returned and the read count
@@ -402,7 +401,7 @@ namespace VideoDownloader
 		/// <param name="e">Event Arguments</param>
 		private void Download(object sender, DoWorkEventArgs e)
 		{
-			if ((isStopProcess)) {
+			if (isStopProcess) {
 				goPause = false;
 				bgwr.ReportProgress(0, new DownloaderEventArgs(0, 0, DownloadSpeed, DownloaderState.stopped, "Stopped"));
 				isStopProcess = false;
@@ -414,7 +413,7 @@ namespace VideoDownloader
 				// int.MaxValue bytes, and the catch below reports that as a download error.
 				int position = Convert.ToInt32(startWriteFilePosition);
 				// A resumed download skips this first "Started" report.
-				if ((state != DownloaderState.resumed && state != DownloaderState.stopped)) {
+				if (state != DownloaderState.resumed && state != DownloaderState.stopped) {
 					//firstly notify that the downloader is started. other thread can know this and can show appropriate message
 					bgwr.ReportProgress(0, new DownloaderEventArgs(position, fileSize + position, DownloadSpeed, DownloaderState.started,
 							"Started"));
@@ -437,7 +436,7 @@ namespace VideoDownloader
 				// ContentLength is -1 when the server sends no length. The stream is then read
 				// to its end.
 				fileSize = this.webResponse.ContentLength; //TotalBytesToReceive
-				if ((fileSize != 0L)) {
+				if (fileSize != 0L) {
 					this.strResponse = webResponse.GetResponseStream();
 					//Init localFile
 					if (position == 0)
@@ -466,7 +465,7 @@ namespace VideoDownloader
 
 						//Teoretically if the download is paused or stopped,
 						//do your stuff when this happens
-						if ((goPause)) {
+						if (goPause) {
 							progress = new DownloaderEventArgs(bytesWritten, fileSize + position, DownloadSpeed, DownloaderState.paused,
 									"Paused");
 							bgwr.ReportProgress(progress.Percent, progress);

@@ -28,7 +28,6 @@ namespace VideoDownloader
         /// </summary>
         private void InitParser()
         {
-            Parser = null;
             Parser = new BackgroundWorker();
             Parser.WorkerSupportsCancellation = true;
             Parser.WorkerReportsProgress = true;
