@@ -303,12 +303,6 @@ namespace VideoDownloader
 				}
 				this.IsPaused = false;
 				try {
-					if (bgwr.IsBusy) {
-						bgwr.CancelAsync();
-						// RunWorkerAsync throws while the worker is still busy. The short wait
-						// gives a cancelled run time to end, and a throw lands in the catch.
-						System.Threading.Thread.Sleep(100);
-					}
 					bgwr.RunWorkerAsync();
 				} catch (Exception e) {
 					bgwr.CancelAsync();
